@@ -75,8 +75,10 @@ public class GameController : MonoBehaviour
             if (Player.atari == 1) {
 				Player.atari=0;
 				point = time;
-				// Lets the cleared state save this result into the top five exactly once.
+				// Lets the cleared state save this result into the top five and the full ranking
+				// exactly once.
 				RecordSaved = 0;
+				RankingDone = 0;
                 
                 game = 5;
             }
@@ -289,7 +291,43 @@ public class GameController : MonoBehaviour
 
                 }
             }
-			// Space moves to the full ranking. RankingDone = 0 lets state 7 insert this run once.
+            if (RankingDone == 0)
+            {
+                // Sorted insert into the ascending list rank[1..RankCount]. It shifts from the end
+                // backwards so no entry is overwritten, and a tie goes in front of the earlier
+                // equal time. If nothing is slower, the time is appended. kekake keeps the place
+                // for display.
+                bool inserted = false;
+                for (int i = 1; i <= RankCount; i++)
+                {
+                    if (rank[i] >= point)
+                    {
+                        kekake = i;
+                        for (int j = RankCount; j >= i; j--)
+                        {
+                            rank[j + 1] = rank[j];
+
+
+                        }
+                        rank[i] = point;
+                        RankCount++;
+                        kekake = i;
+                        RankKind = 1;
+                        inserted = true;
+                        break;
+                    }
+
+                }
+                if (!inserted)
+                {
+                    RankCount++;
+                    rank[RankCount] = point;
+                    kekake = RankCount;
+                    RankKind = 2;
+                }
+                RankingDone = 1;
+            }
+			// Space moves to the full ranking.
 			if (Input.GetKey(KeyCode.Space)) {
                 timeend = 0;
                 basyo.transform.position = new Vector3 (1000, 1000, 1000);
@@ -332,42 +370,6 @@ public class GameController : MonoBehaviour
 		if(game==7){
 			RankingTitle.text = "Ranking";
              AnimTimer += Time.deltaTime*4;
-            if (RankingDone == 0)
-            {
-                // Sorted insert into the ascending list rank[1..RankCount]. It shifts from the end
-                // backwards so no entry is overwritten, and a tie goes in front of the earlier
-                // equal time. If nothing is slower, the time is appended. kekake keeps the place
-                // for display.
-                bool inserted = false;
-                for (int i = 1; i <= RankCount; i++)
-                {
-                    if (rank[i] >= point)
-                    {
-                        kekake = i;
-                        for (int j = RankCount; j >= i; j--)
-                        {
-                            rank[j + 1] = rank[j];
-
-
-                        }
-                        rank[i] = point;
-                        RankCount++;
-                        kekake = i;
-                        RankKind = 1;
-                        inserted = true;
-                        break;
-                    }
-
-                }
-                if (!inserted)
-                {
-                    RankCount++;
-                    rank[RankCount] = point;
-                    kekake = RankCount;
-                    RankKind = 2;
-                }
-                RankingDone = 1;
-            }
             if(AnimTimer>=1)
             FirstRankText.text = "1位　" + rank[1];
             if (AnimTimer >= 2)

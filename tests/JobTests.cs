@@ -164,7 +164,7 @@ public class JobTests
     }
 
     [Fact]
-    public void K_RestartsMidRace_AndStopsIntroFlight()
+    public void K_RestartsMidRace_StopsIntroFlight_KeepsClearedRunInBothRankings()
     {
         var scene = Racing();
         scene.Run(1, KeyCode.W);
@@ -176,6 +176,12 @@ public class JobTests
         scene.Run(Scene.Frame, KeyCode.K);
         scene.Run(1);
         Assert.Equal(new Vector3(41.1f, 65.3f, -29.4f), scene.game.transform.position);
+        scene = Cleared();
+        scene.Run(Scene.Frame);
+        scene.Run(Scene.Frame, KeyCode.K);
+        Assert.Equal(0, scene.game.game);
+        Assert.Equal(1, scene.game.RankCount);
+        Assert.Equal(scene.game.one, scene.game.rank[1]);
     }
 
     [Fact]

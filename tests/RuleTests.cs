@@ -33,8 +33,8 @@ public class RuleTests
         var scene = new Scene();
         var g = scene.game;
         ranks.CopyTo(g.rank, 1);
-        (g.RankCount, g.point, g.RankingDone, g.game) = (ranks.Length, point, 0, 7);
-        scene.Run(1.3f);
+        (g.RankCount, g.point, g.RankingDone, g.game) = (ranks.Length, point, 0, 5);
+        scene.Run(1.3f, KeyCode.Space);
         return g;
     }
 
