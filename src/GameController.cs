@@ -33,7 +33,7 @@ public class GameController : MonoBehaviour
 	public Text poin;
 	public float point;
     public GameObject help;
-    int kekake;
+    int RankingPlace;
     public int ClearHandled;
     void Start() {
         restart();
@@ -295,14 +295,13 @@ public class GameController : MonoBehaviour
             {
                 // Sorted insert into the ascending list rank[1..RankCount]. It shifts from the end
                 // backwards so no entry is overwritten, and a tie goes in front of the earlier
-                // equal time. If nothing is slower, the time is appended. kekake keeps the place
-                // for display.
+                // equal time. If nothing is slower, the time is appended. RankingPlace keeps the
+                // place for display.
                 bool inserted = false;
                 for (int i = 1; i <= RankCount; i++)
                 {
                     if (rank[i] >= point)
                     {
-                        kekake = i;
                         for (int j = RankCount; j >= i; j--)
                         {
                             rank[j + 1] = rank[j];
@@ -311,7 +310,7 @@ public class GameController : MonoBehaviour
                         }
                         rank[i] = point;
                         RankCount++;
-                        kekake = i;
+                        RankingPlace = i;
                         RankKind = 1;
                         inserted = true;
                         break;
@@ -322,7 +321,7 @@ public class GameController : MonoBehaviour
                 {
                     RankCount++;
                     rank[RankCount] = point;
-                    kekake = RankCount;
+                    RankingPlace = RankCount;
                     RankKind = 2;
                 }
                 RankingDone = 1;
@@ -377,12 +376,12 @@ public class GameController : MonoBehaviour
             if (AnimTimer >= 3)
                 ThirdRankText.text = "3位　" + rank[3];
             if (AnimTimer >=5)
-               ownn.text = "" + kekake + "位 / " + RankCount + "人中";
+               ownn.text = "" + RankingPlace + "位 / " + RankCount + "人中";
            
             if(AnimTimer>=4)
                 YourTimeText.text = "YourTime:" + point;
             // Blinks the arrow for a third of every ~2/3-second cycle. It keys off YourRank from
-            // the top five, not kekake, and covers only ranks 1–3.
+            // the top five, not RankingPlace, and covers only ranks 1–3.
             if (AnimTimer >= 6)
             {
                 omez += Time.deltaTime * 3;
