@@ -434,7 +434,7 @@ public class GameController : MonoBehaviour
         basyo.transform.position = new Vector3(1000, 1000, 1000);
         kame.transform.position = new Vector3(1000, 1000, 1000);
         Counter = 0;
-        open.GetComponent<Transform>().transform.rotation = Quaternion.Euler(90, -178.274f, 0);
+        open.transform.rotation = Quaternion.Euler(90, -178.274f, 0);
         RestartHintText.text = "";
         YourRank = 0;
         toumei = 0;
@@ -470,7 +470,7 @@ public class GameController : MonoBehaviour
         Player.rigid.velocity = Vector3.zero;
         Player.rigid.angularVelocity = Vector3.zero;
         PlayerObject.transform.position = new Vector3(0, 9.760019f, -82);
-        offset = GetComponent<Transform>().position - target.position;
+        offset = transform.position - target.position;
         time = 0;
         help.transform.position = new Vector3(21.5f, 52.8f, -57.2f);
     }

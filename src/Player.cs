@@ -48,13 +48,11 @@ public class Player : MonoBehaviour {
         if (other.gameObject.tag == "oil")
         {
             SurfaceFactor = 0.2f;
-            Rigidbody r = GetComponent<Rigidbody>();
-            r.drag = 4;
+            GetComponent<Rigidbody>().drag = 4;
         }
         if (other.gameObject.tag == "sand")
         {
-            Rigidbody r = GetComponent<Rigidbody>();
-            r.drag = 3;
+            GetComponent<Rigidbody>().drag = 3;
         }
     }
         
@@ -71,13 +69,11 @@ public class Player : MonoBehaviour {
             if (other.gameObject.tag == "oil")
             {
                 SurfaceFactor = 1;
-                Rigidbody r = GetComponent<Rigidbody>();
-                r.drag = 2;
+                GetComponent<Rigidbody>().drag = 2;
             }
             if (other.gameObject.tag == "sand")
             {
-                Rigidbody r = GetComponent<Rigidbody>();
-                r.drag = 2;
+                GetComponent<Rigidbody>().drag = 2;
             }
         
     }

@@ -8,7 +8,7 @@ public class player2 : MonoBehaviour
 	Rigidbody rigd;
 	void Start ()
 	{
-		Player_pos = GetComponent<Transform> ().position;
+		Player_pos = transform.position;
 		rigd = GetComponent<Rigidbody> ();
 	}
 	
@@ -21,9 +21,7 @@ public class player2 : MonoBehaviour
 		x = Input.GetAxis ("Horizontal");
 		z = Input.GetAxis ("Vertical");
 		rigd.velocity = new Vector3 (x * speed, 0, z * speed);
-		Vector3 prev = Player_pos;
-		Vector3 curr = transform.position;
-		Vector3 dir = curr - prev;
+		Vector3 dir = transform.position - Player_pos;
 		// Skips tiny moves so the facing does not jitter, and flattens y so the object only turns
 		// about the vertical.
 		if (dir.magnitude > 0.01f) {
