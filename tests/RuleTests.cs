@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, each group from the state where it applies.</summary>
+/// <summary>The rules that play rests on, each group from the state where it applies.</summary>
 public class RuleTests
 {
     static GameController Finish(float point, params float[] topFive)
@@ -53,7 +53,7 @@ public class RuleTests
     [Fact]
     public void Ranking_IgnoresH_UntilThreeRowsShow()
     {
-        var scene = JobTests.Cleared();
+        var scene = PlayTests.Cleared();
         scene.Run(Scene.Frame, KeyCode.Space);
         scene.Run(0.6f, KeyCode.H);
         Assert.Equal(7, scene.game.game);
@@ -71,7 +71,7 @@ public class RuleTests
         scene.player.transform.position = new Vector3(0, 10, 1505);
         scene.Run(1);
         Assert.Equal(0, scene.player.atari);
-        scene = JobTests.Cleared();
+        scene = PlayTests.Cleared();
         scene.Run(5);
         Assert.True(scene.player.transform.position.y < 0);
         Assert.Equal(5, scene.game.game);

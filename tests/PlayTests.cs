@@ -5,8 +5,8 @@ using Xunit;
 // Keys and the frame time are the engine's statics, so scenes must not run side by side.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test for each job of the game, typed as a player would.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, typed as a player would.</summary>
+public class PlayTests
 {
     internal static Scene Racing()
     {
